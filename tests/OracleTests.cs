@@ -40,7 +40,10 @@ namespace F_RunMate_II.Tests
             Data.Oracle.ExecuteNonQuery("DROP TABLE RUNNER");
             Data.Oracle.ExecuteNonQuery("DROP SEQUENCE RUN_SEQ");
             foreach (string sql in Schema)
-                Assert.True(Data.Oracle.ExecuteNonQuery(sql) >= 0, sql + ": " + Data.Oracle.LastError);
+            {
+                Data.Oracle.ExecuteNonQuery(sql);
+                Assert.Equal("", Data.Oracle.LastError);
+            }
         }
 
         static string[] Names(DataTable table)
