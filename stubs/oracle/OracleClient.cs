@@ -22,7 +22,7 @@ namespace Oracle.DataAccess.Client
 
         public void Open()
         {
-            Func<string, string> part = key => Regex.Match(ConnectionString ?? "", key + @"\s*=\s*([^;)]*)").Groups[1].Value.Trim();
+            Func<string, string> part = key => Regex.Match(ConnectionString, key + @"\s*=\s*([^;)]*)").Groups[1].Value.Trim();
             Connection.ConnectionString = new MySqlConnectionStringBuilder
             {
                 Server = part("HOST"), Port = uint.Parse(part("PORT")), Database = part("SERVICE_NAME"),
