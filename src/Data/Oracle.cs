@@ -36,6 +36,7 @@ namespace F_RunMate_II.Data
 
             try
             {
+                General.Globals.conOra.Dispose();
                 General.Globals.conOra = new OracleConnection();
                 string cnString = GetConnectionString();
                 General.Globals.conOra.ConnectionString = cnString;
@@ -108,12 +109,13 @@ namespace F_RunMate_II.Data
             LastError = "";
             try
             {
-                OracleConnection cnOra = NewDatabaseConnection();
-                OracleDataAdapter oraDA = new OracleDataAdapter(SQL, cnOra);
-                DataSet ds = new DataSet();
-                oraDA.Fill(ds);
-                SQLDataTable = ds.Tables[0];
-                cnOra.Dispose();
+                using (OracleConnection cnOra = NewDatabaseConnection())
+                {
+                    OracleDataAdapter oraDA = new OracleDataAdapter(SQL, cnOra);
+                    DataSet ds = new DataSet();
+                    oraDA.Fill(ds);
+                    SQLDataTable = ds.Tables[0];
+                }
             }
             catch (Exception ex)
             {
@@ -129,14 +131,15 @@ namespace F_RunMate_II.Data
             LastError = "";
             try
             {
-                OracleConnection cnOra = NewDatabaseConnection();
-                OracleDataAdapter oraDA = new OracleDataAdapter(SQL, cnOra);
-                oraDA.SelectCommand.BindByName = true;
-                oraDA.SelectCommand.Parameters.AddRange(parameters);
-                DataSet ds = new DataSet();
-                oraDA.Fill(ds);
-                SQLDataTable = ds.Tables[0];
-                cnOra.Dispose();
+                using (OracleConnection cnOra = NewDatabaseConnection())
+                {
+                    OracleDataAdapter oraDA = new OracleDataAdapter(SQL, cnOra);
+                    oraDA.SelectCommand.BindByName = true;
+                    oraDA.SelectCommand.Parameters.AddRange(parameters);
+                    DataSet ds = new DataSet();
+                    oraDA.Fill(ds);
+                    SQLDataTable = ds.Tables[0];
+                }
             }
             catch (Exception ex)
             {
@@ -155,8 +158,10 @@ namespace F_RunMate_II.Data
             LastError = "";
             try
             {
-                OracleCommand cmdOra = new OracleCommand(SQL, General.Globals.conOra);
-                return cmdOra.ExecuteNonQuery();
+                using (OracleCommand cmdOra = new OracleCommand(SQL, General.Globals.conOra))
+                {
+                    return cmdOra.ExecuteNonQuery();
+                }
             }
             catch (Exception e1)
             {
@@ -235,7 +240,7 @@ namespace F_RunMate_II.Data
                 DataTable dt = OpenDataTable(strSQL,
                     new OracleParameter("objType", (object)GetTypeName(type) ?? DBNull.Value),
                     new OracleParameter("objName", (object)objectName ?? DBNull.Value));
-                retDef = dt.Rows[0][0].ToString();
+                if (dt != null) retDef = dt.Rows[0][0].ToString();
             }
             catch (Exception ex)
             {

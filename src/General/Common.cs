@@ -12,15 +12,19 @@ namespace F_RunMate_II.General
         public static string GetSetting(string Setting)
         {
             string ret = "";
-            RegistryKey regKeyAppRoot = Registry.CurrentUser.CreateSubKey(@"Software\Zensalix\Runmate");
-            ret = (string)regKeyAppRoot.GetValue(Setting);
+            using (RegistryKey regKeyAppRoot = Registry.CurrentUser.CreateSubKey(@"Software\Zensalix\Runmate"))
+            {
+                ret = (string)regKeyAppRoot.GetValue(Setting);
+            }
             return ret;
         }
 
         public static void SaveSetting(string Setting, string Value)
         {
-            RegistryKey regKeyAppRoot = Registry.CurrentUser.CreateSubKey(@"Software\Zensalix\Runmate");
-            regKeyAppRoot.SetValue(Setting, Value); 
+            using (RegistryKey regKeyAppRoot = Registry.CurrentUser.CreateSubKey(@"Software\Zensalix\Runmate"))
+            {
+                regKeyAppRoot.SetValue(Setting, Value); 
+            }
         }
 
         #endregion

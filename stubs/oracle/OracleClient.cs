@@ -49,7 +49,7 @@ namespace Oracle.DataAccess.Client
         }
     }
 
-    public class OracleCommand
+    public class OracleCommand : IDisposable
     {
         private readonly string commandText;
         private readonly OracleConnection connection;
@@ -66,7 +66,13 @@ namespace Oracle.DataAccess.Client
 
         public int ExecuteNonQuery()
         {
-            return ToMySqlCommand().ExecuteNonQuery();
+            using (MySqlCommand command = ToMySqlCommand())
+                return command.ExecuteNonQuery();
+        }
+
+        // Holds nothing of its own: each call's MySqlCommand is disposed when the call ends.
+        public void Dispose()
+        {
         }
 
         internal MySqlCommand ToMySqlCommand()
