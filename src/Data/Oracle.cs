@@ -38,8 +38,7 @@ namespace F_RunMate_II.Data
             {
                 General.Globals.conOra.Dispose();
                 General.Globals.conOra = new OracleConnection();
-                string cnString = GetConnectionString();
-                General.Globals.conOra.ConnectionString = cnString;
+                General.Globals.conOra.ConnectionString = GetConnectionString();
                 General.Globals.conOra.Open();
                 if (General.Globals.conOra.State == System.Data.ConnectionState.Open)
                     return true;
@@ -58,8 +57,7 @@ namespace F_RunMate_II.Data
             LastError = "";
             OracleConnection cnOra = new OracleConnection();
 
-            string cnString = GetConnectionString();
-            cnOra.ConnectionString = cnString;
+            cnOra.ConnectionString = GetConnectionString();
 
             try
             {
@@ -90,9 +88,7 @@ namespace F_RunMate_II.Data
         public static string GetConnectionString(string Host, string Port, string Service, string Username, string Password)
         {
             string strConnection = "User Id={0};Password={1};Data Source=(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)(HOST={2})(PORT={3}))(CONNECT_DATA=(SERVER = DEDICATED)(SERVICE_NAME = {4})));";
-            string connString;
-            connString = string.Format(strConnection, Username, Password, Host, Port, Service);
-            return connString;
+            return string.Format(strConnection, Username, Password, Host, Port, Service);
         }
 
         #endregion
@@ -252,8 +248,7 @@ namespace F_RunMate_II.Data
 
         public DataTable GetTableColumns(string TableName)
         {
-            string strSQL;
-            strSQL = "select COLUMN_NAME \"Column\", DATA_TYPE \"Type\", DATA_LENGTH \"Length\", DATA_PRECISION \"Precision\", DATA_SCALE \"Scale\", NULLABLE \"Nullable\", DATA_DEFAULT \"Default\" from USER_TAB_COLUMNS where TABLE_NAME = :tableName";
+            string strSQL = "select COLUMN_NAME \"Column\", DATA_TYPE \"Type\", DATA_LENGTH \"Length\", DATA_PRECISION \"Precision\", DATA_SCALE \"Scale\", NULLABLE \"Nullable\", DATA_DEFAULT \"Default\" from USER_TAB_COLUMNS where TABLE_NAME = :tableName";
             return OpenDataTable(strSQL, new OracleParameter("tableName", (object)TableName ?? DBNull.Value));
 
         }

@@ -11,12 +11,10 @@ namespace F_RunMate_II.General
 
         public static string GetSetting(string Setting)
         {
-            string ret = "";
             using (RegistryKey regKeyAppRoot = Registry.CurrentUser.CreateSubKey(@"Software\Zensalix\Runmate"))
             {
-                ret = (string)regKeyAppRoot.GetValue(Setting);
+                return (string)regKeyAppRoot.GetValue(Setting);
             }
-            return ret;
         }
 
         public static void SaveSetting(string Setting, string Value)
